@@ -1,0 +1,6 @@
+public enum FacebookLocation
+{
+    OncePerRun,
+    TournamentBegin,
+    TournamentEnd
+}

@@ -1,0 +1,5 @@
+public static class Winners
+{
+    public static int myPlace;
+    public static int myScore;
+}
