@@ -56,9 +56,7 @@ public class FacebookSharing : SimpleAnimatedMenu
 		{
 			// Place and score come from the static Winners fields at share time, so they must be
 			// set before a TournamentEnd share.
-			String a = "Турнир по JellyRace завершен! Мои результаты: место : " + Winners.myPlace + ", очки : " + Winners.myScore;
-
-			Post(a, "onwin");
+			Post("Турнир по JellyRace завершен! Мои результаты: место : " + Winners.myPlace + ", очки : " + Winners.myScore, "onwin");
 		}
 		
 	}
